@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty behaviour; attaching it adds no logic.
+/// </summary>
+public class Opponent : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+}

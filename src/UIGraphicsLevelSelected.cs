@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Refreshes the label every tenth Update rather than every frame.
+/// </summary>
+public class UIGraphicsLevelSelected : MonoBehaviour {
+	/// <summary>
+	/// Static counter shared by all instances, so several labels split the refresh cadence.
+	/// </summary>
+	private static int UpdateCounter = 0;
+	
+	public UIGraphicsLevelSelected (){}
+	
+	// Update is called once per frame
+	void Update () {
+		UpdateCounter ++;
+		
+		if (UpdateCounter < 10)
+			return;
+		
+		UpdateCounter = 0;
+		
+		GetComponent <Text> ().text = "GRAPHICS\nLEVEL\n" + PlayerPrefsManager.GetGraphicsLevel ();
+	}
+}
