@@ -374,7 +374,7 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
         {
             foreach (Swarm swarm in GetComponentsInChildren<Swarm>().Where(go => go != null))
             {
-                swarm.GetComponentInChildren<Quantum>().ResetSelector(state: 4);
+                swarm.GetComponentInChildren<Quantum>().ResetSelector(debug: 4);
             }
 
         } catch (Exception) { }
