@@ -60,7 +60,7 @@ public class EinsteinRosen : MonoBehaviour {
     private float her = 11;
     private float ver = 5;
     /// <summary>
-    /// Only the first Init overwrites her and ver; the second end always uses 11 by 5.
+    /// Range of the second end, set by Init together with her and ver.
     /// </summary>
     private float her2 = 11;
     private float ver2 = 5;
@@ -218,6 +218,8 @@ public class EinsteinRosen : MonoBehaviour {
         this.universe = universe;
         her = horizontalRange;
         ver = verticalRange;
+        her2 = horizontalRange;
+        ver2 = verticalRange;
 
 
         MoveER1(false);
