@@ -62,8 +62,6 @@ public class Magnetar : MonoBehaviour {
 	
         if(pulseOn)
         {
-            // pulseTime also advances inside UpdatePulseSpeed, so it grows at twice real time.
-            pulseTime += Time.deltaTime;
             if (UpdatePulseSpeed(Time.deltaTime))
             {
                 pulseTime = 0;
