@@ -31,8 +31,7 @@ public class UITimer : MonoBehaviour
         UpdateCounter = 0;
 
         int minutes = (int)( Common.GameTime / 60);
-        // The {1:00} format rounds the fractional seconds, so 59.6 shows as 60.
-        float seconds = Common.GameTime % 60;
+        int seconds = (int)(Common.GameTime % 60);
         GetComponentInChildren<Text>().text = String.Format("{0:00} : {1:00}",minutes,seconds);
     }
 }
