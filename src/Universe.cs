@@ -153,10 +153,11 @@ public class Universe : MonoBehaviour, IMouseHandler
     }
 
     /// <summary>
-    /// Subscribed in Start and left empty, so ad loading triggers nothing here.
+    /// Subscribed in Start: the loaded banner starts its show and hide cycle.
     /// </summary>
     private void AdMobManager_AdLoaded(object sender, EventArgs e)
     {
+        ShowBanner1();
     }
 
     /// <summary>
