@@ -151,6 +151,31 @@ namespace Example
             if (tutorial) universe.Tutorial = TutorialSteps(universeObject);
         }
 
+        /// <summary>The designer's snapshot scene: the snapshot layout, and a Snapshotter saving its files.</summary>
+        public static void BuildSnapshot()
+        {
+            Build(false);
+            StandIn.Host.Find("Universe").GetComponent<Universe>().isSnapshot = true;
+            Snapshotter snapshotter = Kit.Make<Snapshotter>("Snapshotter");
+            snapshotter.SaveSnapshot = true;
+            snapshotter.SaveConstellationSnapshot = true;
+            snapshotter.SaveTimeLapse = true;
+        }
+
+        /// <summary>The designer's level-builder scene: suns placed by hand and tagged 1 to 4.</summary>
+        public static void BuildLevelBuilder()
+        {
+            GameObject universe = Kit.Make("Universe");
+            float[,] suns = { { 1, -3, -4 }, { 1, -1.3f, -2.6f }, { 2, -1, 2 }, { 3, 1, 4 }, { 3, 2.6f, 1.1f }, { 4, 3, 3 } };
+            for (int i = 0; i < suns.GetLength(0); i++)
+            {
+                SunDestroyer sun = Kit.Make<SunDestroyer>("Sun", universe);
+                sun.LevelBuilderID = (int)suns[i, 0];
+                sun.transform.position = new Vector2(suns[i, 1], suns[i, 2]);
+            }
+            Kit.Make<UILevelBuilder>("LevelBuilder").Universe = universe;
+        }
+
         /// <summary>A tap on the object's collider goes to the handler's IMouseHandler.</summary>
         static void Tap(GameObject go, GameObject handler, Camera camera)
         {

@@ -18,12 +18,14 @@ namespace Example
     {
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
 
-        /// <summary>Registers a builder for each scene the game loads by name.</summary>
+        /// <summary>Registers a builder for each scene the game loads by name, and the designer's two.</summary>
         public static void RegisterScenes()
         {
             Host.Scene("Intro", IntroScene.Build);
             Host.Scene("Game", () => GameScene.Build(false));
             Host.Scene("Tutorial", () => GameScene.Build(true));
+            Host.Scene("Snapshot", GameScene.BuildSnapshot);
+            Host.Scene("LevelBuilder", GameScene.BuildLevelBuilder);
         }
 
         public static void Main(string[] args)
@@ -72,6 +74,8 @@ namespace Example
                 default: Console.WriteLine("! unknown command " + w[0]); return;
             }
             Host.Frame();
+            // A level loaded at the end of that frame gets its first frame too, as the next one on a device.
+            if (Time.timeSinceLevelLoad == 0) Host.Frame();
         }
 
         static float Number(string s)
@@ -125,6 +129,10 @@ namespace Example
         {
             List<string> lines = new List<string>();
             lines.Add(string.Format(Inv, "scene {0} time {1:0.00} timeScale {2}", Application.loadedLevelName, Time.timeSinceLevelLoad, Time.timeScale));
+            Camera camera = Camera.main;
+            if (camera != null)
+                lines.Add(string.Format(Inv, "camera ({0:0.00}, {1:0.00}) size {2:0.00} angle {3:0.0}", camera.transform.position.x,
+                    camera.transform.position.y, camera.orthographicSize, camera.transform.eulerAngles.z));
             foreach (GameObject go in Host.All.Where(o => o.activeInHierarchy && (o.name.StartsWith("Panel") || o.name.StartsWith("Frame"))))
             {
                 Animator animator = go.GetComponent<Animator>();
