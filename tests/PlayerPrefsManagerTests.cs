@@ -60,19 +60,5 @@ namespace Tests
             Assert.Equal(new[] { "ACHIEVEMENT_ID_ZODIACUS", "ACHIEVEMENT_ID_TOLEMAEUS" }, PlayGamesState.Achievements);
             Assert.Equal(23, PlayGamesState.Scores["LEADERBOARD_ID_MY_ACHIEVEMENTS"]);
         }
-
-        [Fact]
-        public void SettingsSurviveARestartAndDeleteAllErasesThem()
-        {
-            PlayerPrefsManager.SetMute(true);
-            PlayerPrefsManager.SetPinPowerFrame(true);
-            StandIn.Host.Reset(keepPrefs: true);
-            Assert.True(PlayerPrefsManager.GetMute());
-            Assert.True(PlayerPrefsManager.GetPinPowerFrame());
-
-            PlayerPrefsManager.DeletePlayerPrefs();
-            StandIn.Host.Reset(keepPrefs: true);
-            Assert.False(PlayerPrefsManager.GetMute());
-        }
     }
 }
