@@ -9,7 +9,9 @@ public class UIToggleAudio : UIToggleStatus {
 
 	// Use this for initialization
 	void Start () {
-        // Toggling once here applies the saved mute state to both the icon and the listener.
+        // Toggling once here applies the saved mute state to both the icon and the listener, which
+        // start in step: the icon shows sound on, and the volume kept from the last scene is reset.
+        AudioListener.volume = 1f;
         if (PlayerPrefsManager.GetMute())
         {
             Toggle();
