@@ -281,7 +281,7 @@ namespace StandIn
 
         internal static void AddInvoke(MonoBehaviour target, string method, float delay, float rate)
         {
-            invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.time + Math.Max(delay, 0), Rate = rate });
+            if (!target.IsDestroyed) invokes.Add(new InvokeEntry { Target = target, Method = method, Due = Time.time + Math.Max(delay, 0), Rate = rate });
         }
 
         internal static void CancelInvokes(MonoBehaviour target, string method)
