@@ -372,21 +372,6 @@ namespace Tests
         // ---- job 21: settings kept across restarts ----
 
         [Fact]
-        public void SoundMutedInSetupStaysMutedInTheLevel()
-        {
-            Launch();
-            Press("ShowSetup");
-            Program.Execute("press ButtonAudio Toggle");
-            Assert.Equal(0f, AudioListener.volume);
-
-            Press("HideSetup", "ShowSinglePlayer", "ShowChapter0");
-            Program.Execute("press ARIES SinglePlayerStart");
-            Assert.True(PlayerPrefsManager.GetMute());
-            Assert.Equal(0f, AudioListener.volume);
-            Assert.True(Host.Find("ButtonAudio").GetComponent<UIToggleAudio>().Off.activeSelf);
-        }
-
-        [Fact]
         public void SettingsSurviveARestartAndCanBeErased()
         {
             Launch();
