@@ -55,10 +55,10 @@ public class UIPanelMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reloading keeps whatever Time.timeScale is set.
+	/// Reloads the scene in play (the level or the tutorial), keeping whatever Time.timeScale is set.
 	/// </summary>
 	public void RestartLevel() {
-        Application.LoadLevel("Game");
+        Application.LoadLevel(Application.loadedLevelName);
 	}
 
 	public void ZeroCamera() {
