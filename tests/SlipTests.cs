@@ -1,5 +1,4 @@
 using System.Reflection;
-using GoogleMobileAds.Api;
 using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
@@ -7,7 +6,10 @@ using Xunit;
 
 namespace Tests
 {
-    /// <summary>One test for each of the four slips mended in src/; each fails if its slip returns.</summary>
+    /// <summary>
+    /// Tests for the slips mended in src/; each fails if its slip returns. The banner cycle's is
+    /// GameTests.TheBannerCyclesOnceLoadedAndTheInterstitialShowsOnExit.
+    /// </summary>
     public class SlipTests : Play
     {
         const BindingFlags Private = BindingFlags.Instance | BindingFlags.NonPublic;
@@ -81,22 +83,6 @@ namespace Tests
             }
             // Enough frames in 59.5..60.0 for the label to be refreshed several times.
             Assert.True(frames >= 10, frames + " frames stepped");
-        }
-
-        [Fact]
-        public void BannerIsShownOnceLoadedAndHiddenFiveSecondsLater()
-        {
-            StartLevel(Common.Constellation.ARIES);
-            Assert.False(AdState.BannerVisible);
-
-            Host.Frame(); // the banner answers OnAdLoaded on this frame
-            Assert.True(AdState.BannerLoaded);
-            Assert.True(AdState.BannerVisible);
-
-            Host.Run(4.9f);
-            Assert.True(AdState.BannerVisible);
-            Host.Run(0.2f);
-            Assert.False(AdState.BannerVisible);
         }
     }
 }

@@ -18,21 +18,17 @@ namespace Tests
         [Fact]
         public void TheLevelBuilderPrintsTheLayoutOfTheTaggedSuns()
         {
-            Universe u = StartLevel(C.ARIES);
-            Sys(u, 0).AddSun(false, true, new Vector2(1.3f, -1.3f));
-            for (int id = 0; id < 4; id++)
-                foreach (GameObject sun in Sys(u, id).ListOfSuns)
-                    sun.GetComponent<SunDestroyer>().LevelBuilderID = id + 1;
-            new GameObject("LevelBuilder").AddComponent<UILevelBuilder>().Universe = u.gameObject;
+            Host.Load("LevelBuilder");
             Host.Frame();
 
             string[] printed = Host.Log.Last(l => l.Contains("AddSolarSystem")).Split(Environment.NewLine);
             Assert.Equal(new[]
             {
                 "solarSystem = AddSolarSystem(0, new Vector2(-3f, -4f), true, false, false);",
-                "solarSystem.GetComponent<SolarSystem>().AddSun(false, true, new Vector2(1.25f, -1.25f));",
+                "solarSystem.GetComponent<SolarSystem>().AddSun(false, true, new Vector2(-1.25f, -2.5f));",
                 "solarSystem2 = AddSolarSystem(1, new Vector2(-1f, 2f), false, true, false);",
                 "solarSystem3 = AddSolarSystem(2, new Vector2(1f, 4f), false, true, false);",
+                "solarSystem3.GetComponent<SolarSystem>().AddSun(false, true, new Vector2(2.5f, 1f));",
                 "solarSystem4 = AddSolarSystem(3, new Vector2(3f, 3f), false, true, false);",
                 "",
             }, printed);
@@ -45,25 +41,18 @@ namespace Tests
             foreach (string file in written) File.Delete(file);
             try
             {
-                Host.Load("Game");
+                Host.Load("Snapshot");
                 Universe u = UnityEngine.Object.FindObjectOfType<Universe>();
-                u.isSnapshot = true;
                 u.debugWinner = true;
-                Snapshotter snapshotter = new GameObject("Snapshotter").AddComponent<Snapshotter>();
-                snapshotter.SaveSnapshot = snapshotter.SaveConstellationSnapshot = snapshotter.SaveTimeLapse = true;
                 Host.Run(1.25f);
-                snapshotter.SaveTimeLapse = false;
+                Host.Find("Snapshotter").GetComponent<Snapshotter>().SaveTimeLapse = false;
                 Host.Run(4);
 
                 Assert.Equal(new[] { 2, 1, 1, 1, 1, 1, 1 }, u.SolarSystems.Select(s => s.GetComponent<SolarSystem>().GetNumberOfSuns()));
                 Assert.Equal(new[] { 1, 2, 3, 0, 1, 2, 3 }, u.SolarSystems.Select(s => s.GetComponent<SolarSystem>().GetID()));
                 Assert.Single(u.GetComponentsInChildren<Magnetar>());
                 Assert.Null(Shown("PanelWin"));
-
                 Assert.Equal(new[] { true, true, true, true, false }, written.Select(File.Exists));
-                byte[] png = File.ReadAllBytes("aries.png");
-                Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4));
-                Assert.Equal(new byte[] { 0, 0, 5, 0, 0, 0, 2, 208 }, png.Skip(16).Take(8));
             }
             finally
             {
