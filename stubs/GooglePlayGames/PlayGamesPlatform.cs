@@ -123,11 +123,5 @@ namespace GooglePlayGames
 namespace GooglePlayGames.OurUtils
 {
     // The plugin's debug logger; present so that `using GooglePlayGames.OurUtils;` resolves.
-    public static class Logger
-    {
-        public static void d(string msg)
-        {
-            if (PlayGamesPlatform.DebugLogEnabled) Debug.Log(" [Play Games] " + msg);
-        }
-    }
+    public static class Logger { }
 }

@@ -83,11 +83,9 @@ namespace StandIn
 
         public static void Frame(float dt = 0.02f)
         {
-            Time.unscaledDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            Time.frameCount++;
 
             List<Action> now = later;
             later = new List<Action>();
@@ -289,11 +287,6 @@ namespace StandIn
             foreach (InvokeEntry e in invokes.Where(e => e.Target == (object)target && (method == null || e.Method == method)))
                 e.Cancelled = true;
             invokes.RemoveAll(e => e.Cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Any(e => e.Target == (object)target && !e.Cancelled && e.Method == method);
         }
 
         internal static MethodInfo FindMethod(Type type, string name, int parameters)

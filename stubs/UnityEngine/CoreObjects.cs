@@ -98,10 +98,7 @@ namespace UnityEngine
         internal Transform transformComponent;
         bool active = true;
         public bool isStatic;
-        public string tag = "Untagged";
         internal long serial;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, true) { }
 
@@ -171,11 +168,6 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (c is T t) return t;
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return components.FirstOrDefault(type.IsInstanceOfType);
         }
 
         public T GetComponentInChildren<T>()
@@ -267,7 +259,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
@@ -309,11 +300,6 @@ namespace UnityEngine
         {
             Host.CancelInvokes(this, methodName);
         }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Host.IsInvoking(this, methodName);
-        }
     }
 
     /// <summary>
@@ -346,7 +332,6 @@ namespace UnityEngine
             map[source] = copy;
             copy.SetActiveSilently(source.activeSelf);
             copy.isStatic = source.isStatic;
-            copy.tag = source.tag;
             if (source.transform.GetType() != typeof(Transform)) copy.AddComponent(source.transform.GetType());
             copy.transform.CopyLocal(source.transform);
             CopyTransformFields(source.transform, copy.transform);

@@ -13,16 +13,13 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = timeSinceLevelLoad = 0;
-            frameCount = 0;
+            deltaTime = time = timeSinceLevelLoad = 0;
             timeScale = 1f;
         }
     }
@@ -114,7 +111,6 @@ namespace UnityEngine
     public static class SleepTimeout
     {
         public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public class Camera : Behaviour
@@ -303,16 +299,6 @@ namespace UnityEngine
             string line = message == null ? "Null" : message.ToString();
             Host.Log.Add(line);
             if (Host.Echo) Console.WriteLine(line);
-        }
-
-        public static void LogError(object message)
-        {
-            Log(message);
-        }
-
-        public static void LogWarning(object message)
-        {
-            Log(message);
         }
     }
 

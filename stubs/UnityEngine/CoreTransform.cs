@@ -30,25 +30,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform value)
-        {
-            parent = value;
-        }
-
-        public int childCount { get { return children.Count; } }
-
-        public Transform GetChild(int index)
-        {
-            return children[index];
-        }
-
-        public Transform Find(string childName)
-        {
-            foreach (Transform child in children)
-                if (child.name == childName) return child;
-            return null;
-        }
-
         internal void SetParentRaw(Transform value)
         {
             if (parentTransform != null) parentTransform.children.Remove(this);
@@ -120,11 +101,6 @@ namespace UnityEngine
         public void Translate(float x, float y, float z)
         {
             position = position + rotation * new Vector3(x, y, z);
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            Translate(translation.x, translation.y, translation.z);
         }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)

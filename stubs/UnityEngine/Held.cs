@@ -27,12 +27,10 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1f;
         public bool isPlaying;
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip oneShot) { }
         public void PlayOneShot(AudioClip oneShot, float volumeScale) { }
     }
 
@@ -82,19 +80,12 @@ namespace UnityEngine
 
             public MinMaxCurve(float constant) { constantMin = constant; constantMax = constant; }
             public MinMaxCurve(float min, float max) { constantMin = min; constantMax = max; }
-
-            public static implicit operator MinMaxCurve(float constant) => new MinMaxCurve(constant);
         }
     }
 
     public class Sprite : Object { }
 
-    public class Texture2D : Object
-    {
-        public int width, height;
-
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
+    public class Texture2D : Object { }
 
     public class SpriteRenderer : Component
     {
@@ -147,7 +138,4 @@ namespace UnityEngine
 
         public AddComponentMenu(string menuName) { componentMenu = menuName; }
     }
-
-    [AttributeUsage(AttributeTargets.Field, Inherited = true)]
-    public sealed class HideInInspector : Attribute { }
 }

@@ -24,7 +24,6 @@ namespace UnityEngine.SocialPlatforms
     public interface IScore
     {
         long value { get; }
-        string leaderboardID { get; }
     }
 }
 

@@ -1,5 +1,4 @@
 // Stand-in for the engine's UI controls, event system and assertions: values are held, nothing is drawn.
-using System;
 
 namespace UnityEngine.UI
 {
@@ -27,7 +26,6 @@ namespace UnityEngine.UI
     public class Slider : Behaviour
     {
         public float value;
-        public float minValue;
         public float maxValue = 1f;
     }
 }
@@ -46,16 +44,5 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine.Assertions
 {
-    public static class Assert
-    {
-        public static void IsTrue(bool condition)
-        {
-            if (!condition) throw new Exception("Assertion failed: value was false.");
-        }
-
-        public static void IsNotNull(object value)
-        {
-            if (value == null || (value is Object o && o == null)) throw new Exception("Assertion failed: value was null.");
-        }
-    }
+    public static class Assert { }
 }
