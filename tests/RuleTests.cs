@@ -35,6 +35,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEnemySunFlashedByAnAttackIsNoSelection()
+        {
+            Universe u = StartLevel(C.TAURUS);
+            Host.Run(1);
+            SunCore p0 = Sun(u, 0, 0), enemy = Sun(u, 2, 0);
+            Fill(p0, 8);
+            Fill(enemy, 5);
+            int suns = Sys(u, 2).GetNumberOfSuns();
+            Tap(-1, -2);
+            Tap(-4, 0);
+            Assert.True(enemy.IsSelectorActive());
+            Tap(-1, -5);
+            Assert.Equal(suns, Sys(u, 2).GetNumberOfSuns());
+            Tap(-1, -2);
+            Assert.Equal(p0.gameObject, u.GetSunSelected());
+            Assert.Empty(Swarms(u, 2));
+        }
+
+        [Fact]
         public void AnAttackTakesTheShieldFirstThenTheCoreThenTheEnergy()
         {
             Universe u = StartLevel(C.ARIES);
@@ -86,6 +105,23 @@ namespace Tests
             Assert.Equal(5, player.GetNumberOfSuns());
             Assert.Equal(swarms, Swarms(u, 0).Count);
             Assert.True(home.IsSelectorActive());
+        }
+
+        [Fact]
+        public void AQuantumBornInTheFrameBeforeATapLeavesWithTheSwarm()
+        {
+            Universe u = StartLevel(C.ARIES);
+            SunCore home = Sun(u, 0, 0);
+            Host.Run(12);
+            Tap(-3, -4);
+            int core = home.GetTotalQuantumsInCore();
+            while (home.GetTotalQuantumsInCore() == core) Host.Frame();
+            Tap(-1, -4);
+            int sent = Assert.Single(Swarms(u, 0)).GetTotalQuantums();
+            Assert.Equal(core + 1, sent);
+            Host.Run(30);
+            Assert.Equal(1 + sent, Sun(u, 0, 1).GetCoreEnergy());
+            Assert.Empty(Swarms(u, 0));
         }
 
         [Fact]

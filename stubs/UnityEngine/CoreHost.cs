@@ -91,14 +91,7 @@ namespace StandIn
             later = new List<Action>();
             foreach (Action a in now) Guard(a);
 
-            List<MonoBehaviour> toStart;
-            for (int round = 0; round < 10 && (toStart = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0; round++)
-                foreach (MonoBehaviour b in toStart)
-                {
-                    if (b.started || !b.isActiveAndEnabled) continue;
-                    b.started = true;
-                    CallNamed(b, "Start");
-                }
+            StartPending();
 
             foreach (MonoBehaviour b in Behaviours())
                 if (b.started && b.isActiveAndEnabled) CallNamed(b, "Update");
@@ -140,6 +133,19 @@ namespace StandIn
             }
         }
 
+        /// <summary>Starts every behaviour not yet started, as a frame does before its input events and Update.</summary>
+        public static void StartPending()
+        {
+            List<MonoBehaviour> toStart;
+            for (int round = 0; round < 10 && (toStart = Behaviours().Where(b => !b.started && b.enabled).ToList()).Count > 0; round++)
+                foreach (MonoBehaviour b in toStart)
+                {
+                    if (b.started || !b.isActiveAndEnabled) continue;
+                    b.started = true;
+                    CallNamed(b, "Start");
+                }
+        }
+
         /// <summary>Runs frames of dt until the given seconds of unscaled time have gone by.</summary>
         public static void Run(float seconds, float dt = 0.02f)
         {
@@ -147,9 +153,10 @@ namespace StandIn
             for (int i = 0; i < frames; i++) Frame(dt);
         }
 
-        /// <summary>A tap at a screen point: OnMouseDown goes to the collider under it nearest the camera.</summary>
+        /// <summary>A tap at a screen point, after the pending Starts: OnMouseDown goes to the collider under it nearest the camera.</summary>
         public static void Tap(Vector2 screenPoint)
         {
+            StartPending();
             Input.mousePosition = screenPoint;
             PointerOverUI = false;
             Camera camera = Camera.main;
