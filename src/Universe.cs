@@ -2042,8 +2042,8 @@ public class Universe : MonoBehaviour, IMouseHandler
         // currently selected sun.
         if (!foundSwarmToDeselect)
         {
-            //if no swarm is selected then check for a sun with an active selector
-            foreach (SunCore go in GetComponentsInChildren<SunCore>().Where(go => go != null && go.coreEnergy >= Common.MINIMUM_QUANTUM_FOR_SUN_INT && go.GetTotalQuantumsInCore() > 0 && go.IsSelectorActive()))
+            //if no swarm is selected then check for a player's sun with an active selector
+            foreach (SunCore go in GetComponentsInChildren<SunCore>().Where(go => go != null && go.IsPlayerOwner && go.coreEnergy >= Common.MINIMUM_QUANTUM_FOR_SUN_INT && go.GetTotalQuantumsInCore() > 0 && go.IsSelectorActive()))
             {
                 SolarSystem solarSystem = go.GetSolarSystem();
                 // A new sun needs free space, meaning no sun contains the point or lies within
@@ -2092,14 +2092,14 @@ public class Universe : MonoBehaviour, IMouseHandler
         return null;
     }
     /// <summary>
-    /// The first sun, in list order, whose core selector is active.
+    /// The first of the player's suns, in list order, whose core selector is active.
     /// </summary>
     public GameObject GetSunSelected()
     {
         foreach (GameObject go in SolarSystems.Where(go => go != null))
             foreach (GameObject go2 in go.GetComponent<SolarSystem>().ListOfSuns.Where(go => go != null))
             {
-                if (go2.GetComponentInChildren<SunCore>().IsSelectorActive())
+                if (go2.GetComponentInChildren<SunCore>().IsSelectorActive() && go2.GetComponentInChildren<SunCore>().IsPlayerOwner)
                     return go2;
             }
 
