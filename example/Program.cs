@@ -90,11 +90,19 @@ namespace Example
             return go;
         }
 
-        /// <summary>A button, toggle or slider wired to that method of the named object (or of a static class).</summary>
+        /// <summary>A button, toggle or slider wired to that method of the named object (or of a static class);
+        /// a button the game made not interactable takes no press.</summary>
         public static void Press(string objectName, string method, string argument = null)
         {
             int count = argument == null ? 0 : 1;
             GameObject go = Host.All.Where(o => o.name == objectName).OrderByDescending(o => o.activeInHierarchy).FirstOrDefault();
+            Button button = go == null ? null : go.GetComponent<Button>();
+            if (button != null && !button.interactable)
+            {
+                Console.WriteLine("! " + objectName + " is not interactable");
+                return;
+            }
+            Host.StartPending();
             IEnumerable<(object target, MethodInfo m)> candidates = go == null
                 ? typeof(Common).Assembly.GetTypes().Where(t => t.Name == objectName)
                     .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public)).Select(m => ((object)null, m))

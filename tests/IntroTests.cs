@@ -231,6 +231,8 @@ namespace Tests
             Assert.Equal("CANCER", cancer.Title.GetComponent<Text>().text);
             Assert.Equal("CANCER", cancer.Costellation.sprite.name);
 
+            Program.Execute("press LEO SinglePlayerStart");
+            Assert.Equal("Intro", Application.loadedLevelName);
             Program.Execute("press CANCER SinglePlayerStart");
             Assert.Equal("Game", Application.loadedLevelName);
             Assert.Equal(Common.Constellation.CANCER, Common.constellationToStart);
