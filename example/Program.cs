@@ -95,6 +95,7 @@ namespace Example
         public static void Press(string objectName, string method, string argument = null)
         {
             int count = argument == null ? 0 : 1;
+            Host.StartPending();
             GameObject go = Host.All.Where(o => o.name == objectName).OrderByDescending(o => o.activeInHierarchy).FirstOrDefault();
             Button button = go == null ? null : go.GetComponent<Button>();
             if (button != null && !button.interactable)
@@ -102,7 +103,6 @@ namespace Example
                 Console.WriteLine("! " + objectName + " is not interactable");
                 return;
             }
-            Host.StartPending();
             IEnumerable<(object target, MethodInfo m)> candidates = go == null
                 ? typeof(Common).Assembly.GetTypes().Where(t => t.Name == objectName)
                     .SelectMany(t => t.GetMethods(BindingFlags.Static | BindingFlags.Public)).Select(m => ((object)null, m))
