@@ -2096,10 +2096,10 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public GameObject GetSunSelected()
     {
-        foreach (GameObject go in SolarSystems.Where(go => go != null))
+        foreach (GameObject go in SolarSystems.Where(go => go != null && go.GetComponent<SolarSystem>().IsPlayerOwner))
             foreach (GameObject go2 in go.GetComponent<SolarSystem>().ListOfSuns.Where(go => go != null))
             {
-                if (go2.GetComponentInChildren<SunCore>().IsSelectorActive() && go2.GetComponentInChildren<SunCore>().IsPlayerOwner)
+                if (go2.GetComponentInChildren<SunCore>().IsSelectorActive())
                     return go2;
             }
 
