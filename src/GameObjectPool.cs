@@ -27,6 +27,7 @@ public class GameObjectPool
 
     private Stack<GameObject> availableGameObject = new Stack<GameObject>();
     private List<GameObject> allGameObject = new List<GameObject>();
+    private HashSet<GameObject> spawnedGameObject = new HashSet<GameObject>();
 
     public void Init(Universe universe, SolarSystem solarSystem, bool isPlayerOwner, Common.GameObjectType type, int initialSize)
     {
@@ -115,16 +116,17 @@ public class GameObjectPool
     /// </summary>
     public GameObject Spawn(Vector3 position, Quaternion rotation)
     {
-        // With initialSize below 4 the growth step is zero and an empty pool cannot refill, so Pop
-        // throws.
-        CheckMinimumPool(0, initialSize / 4);
+        // The growth step is at least one, so an empty pool always refills.
+        CheckMinimumPool(0, Math.Max(1, initialSize / 4));
 
         GameObject go = availableGameObject.Pop();
 
         go.transform.localPosition = position;        
+        go.transform.localRotation = rotation;
         go.SetActive(true);
-        // Start is sent by message so a reused object reinitialises like a new one.
-        go.SendMessage("Start");
+        // A new object gets Start from the engine; a reused one gets it by message to reinitialise.
+        if (!spawnedGameObject.Add(go))
+            go.SendMessage("Start");
 
         return go;
     }

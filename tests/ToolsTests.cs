@@ -162,6 +162,10 @@ namespace Tests
             Assert.False(spawned[0].activeSelf);
             Near(new Vector3(-1000, -1000, 0), spawned[0].transform.position);
             Assert.Same(spawned[0], pool.Spawn());
+
+            GameObjectPool small = new GameObjectPool();
+            small.Init(u, Sys(u, 0), true, Common.GameObjectType.SWARM, 1);
+            Assert.NotSame(small.Spawn(), small.Spawn());
         }
     }
 }
