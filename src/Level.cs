@@ -15,14 +15,13 @@ public class Level : MonoBehaviour {
     public bool isDemo = false;
 
     /// <summary>
-    /// Gift levels compare levelID with Christmas progress. This differs from the check in
-    /// UpdateLock for the same kind of level.
+    /// Gift levels compare their negative levelID with Christmas progress, as UpdateLock does.
     /// </summary>
     public bool isLocked
     {
         get {
             if (isGift)
-                return levelID > PlayerPrefsManager.GetLastLevelPassedChristmas();
+                return -levelID - 1 > PlayerPrefsManager.GetLastLevelPassedChristmas();
             else
                 return levelID > PlayerPrefsManager.GetLastLevelPassed();
         }

@@ -250,6 +250,7 @@ namespace Tests
             Press("HideChapter0", "ShowChristmas");
             Assert.False(Locked("SNOWMAN"));
             Assert.True(Locked("SNOWFLAKE"));
+            Assert.Equal((false, true), (Host.Find("SNOWMAN").GetComponent<Level>().isLocked, Host.Find("SNOWFLAKE").GetComponent<Level>().isLocked));
         }
 
         // ---- job 17: Play Games account ----
