@@ -459,6 +459,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
         if (destination.Count < Common.MAXIMUM_QUANTUMS_PER_SUN)
         {
             GameObject quantum = GenerateNewQuantum();
+            if (quantum == null) return;
 
             // The world position is set before parenting, and the local position is set after it,
             // so the quantum lands inside half the atmosphere radius of this sun.
@@ -478,6 +479,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
         if (GetTotalQuantumsInCore() < Common.MAXIMUM_QUANTUMS_PER_SUN)
         {
             GameObject quantum = GenerateNewQuantum();
+            if (quantum == null) return;
 
             quantum.transform.parent = gameObject.transform;
             quantum.transform.localPosition = UnityEngine.Random.insideUnitCircle * Common.SUN_ATMOSPHERE_RADIUS / 2.0f;
