@@ -83,8 +83,8 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
         set
         {
             einstenRosenSuspended = value;
-            // Every assignment, false included, schedules its own reset to false five seconds
-            // later.
+            // Every assignment, false included, moves the reset to false to five seconds later.
+            CancelInvoke("EinsteinRosenSuspendedReset");
             Invoke("EinsteinRosenSuspendedReset", 5f);
         }
     }
@@ -181,7 +181,8 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
 
         speed = 1f;
 
-        // Each activation adds another repeating call. Only StopMoveQuantumInvoke pauses it.
+        // Each activation replaces the repeating call. Only StopMoveQuantumInvoke pauses it.
+        CancelInvoke("MoveQuantumInOrbit");
         InvokeRepeating("MoveQuantumInOrbit", 0f, Common.SECONDS_FOR_NEW_POSITION_FOR_QUANTUM_IN_ORBIT);
     }
 
@@ -293,6 +294,7 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
             else
             {
                 Debug.Log(string.Format("SUNW Quantum.MoveToCollapsing Quantum {0} has no final destination", gameObject.name));
+                DestroyQuantum(6);
             }
         }
         else
