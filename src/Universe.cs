@@ -2304,22 +2304,22 @@ public class Universe : MonoBehaviour, IMouseHandler
     }
     
     /// <summary>
-    /// Remote command: grow a new sun at newPos from an existing sun. The system ID must resolve,
-    /// because the component is read before the null check.
+    /// Remote command: grow a new sun at newPos from an existing sun. An unknown system or sun does
+    /// nothing.
     /// </summary>
     public void RemoteMessageMoveFromSunToSun(int solarSystemID, int fromSunID, Vector2 newPos)
     {
-        SolarSystem solarSystem = GetSolarSystemByID(solarSystemID).GetComponent<SolarSystem>();
+        SolarSystem solarSystem = GetSolarSystemByID(solarSystemID)?.GetComponent<SolarSystem>();
         if (solarSystem != null)
         {
             GameObject fromSun = solarSystem.GetSunByID(fromSunID);
-            CreateSwarmFromSunToNewSun(fromSun.GetComponentInChildren<SunCore>(), newPos);
+            if (fromSun != null)
+                CreateSwarmFromSunToNewSun(fromSun.GetComponentInChildren<SunCore>(), newPos);
         }
     }
 
     /// <summary>
-    /// Remote command: attack a sun in another system. Both systems must resolve. The suns are used
-    /// without a null check.
+    /// Remote command: attack a sun in another system. Both systems and both suns must resolve.
     /// </summary>
     public void RemoteMessageAttackFromSunToSun(int solarSystemID1, int solarSystemID2, int fromSunID, int toSunID)
     {
@@ -2330,7 +2330,8 @@ public class Universe : MonoBehaviour, IMouseHandler
             GameObject fromSun = solarSystem1.GetComponent<SolarSystem>().GetSunByID(fromSunID);
             GameObject toSun = solarSystem2.GetComponent<SolarSystem>().GetSunByID(toSunID);
 
-            CreateSwarmForSunAttack(fromSun.GetComponentInChildren<SunCore>(), toSun);
+            if (fromSun != null && toSun != null)
+                CreateSwarmForSunAttack(fromSun.GetComponentInChildren<SunCore>(), toSun);
         }
     }
 

@@ -108,6 +108,16 @@ namespace Tests
             Program.Execute("slide InputSun2 0");
             Press("DebugComm", "Swarm1ToSun2");
             Heads(attack, Kind.ATTACK, Sun(u, 2, 0));
+
+            int swarms = Swarms(u, 0).Count;
+            foreach (string slide in new[] { "InputSun2 9", "InputSun1 9", "InputSolarSystem1 7" })
+            {
+                Program.Execute("slide " + slide);
+                Press("DebugComm", "Sun1ToSunRnd");
+                Press("DebugComm", "AttackSun1ToSun2");
+            }
+            Assert.DoesNotContain(Host.Log, l => l.Contains("Exception in"));
+            Assert.True(Swarms(u, 0).Count <= swarms);
         }
 
         [Fact]
