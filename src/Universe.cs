@@ -170,6 +170,15 @@ public class Universe : MonoBehaviour, IMouseHandler
     }
 
     /// <summary>
+    /// Drops the handlers that Start added to the process-wide and ad events.
+    /// </summary>
+    void OnDestroy()
+    {
+        AppDomain.CurrentDomain.UnhandledException -= CurrentDomain_UnhandledException;
+        AdMobManager.AdLoaded -= AdMobManager_AdLoaded;
+    }
+
+    /// <summary>
     /// Runs the win or loss check at most about once a second instead of every frame.
     /// </summary>
     void Update()

@@ -501,6 +501,11 @@ namespace Tests
 
             Press("PanelMenu", "Exit");
             Assert.Equal(1, AdState.InterstitialsShown);
+
+            int shown = Host.Log.Count(l => l.StartsWith("AdMob banner shown"));
+            StartLevel(C.ARIES);
+            Host.Frame();
+            Assert.Equal(shown + 1, Host.Log.Count(l => l.StartsWith("AdMob banner shown")));
         }
 
         [Fact]

@@ -199,7 +199,7 @@ namespace StandIn
         /// <summary>Starts afresh: an empty scene at time 0, and the plugins signed out and cleared.</summary>
         public static void Reset(bool keepPrefs = false)
         {
-            foreach (GameObject go in Objects.ToList()) go.destroyed = true;
+            foreach (GameObject go in Objects.Where(go => go.transform.parent == null).ToList()) DestroyNow(go);
             Objects.Clear();
             invokes.Clear();
             destroyQueue.Clear();
@@ -259,13 +259,23 @@ namespace StandIn
                 if (c.gameObject != null) c.gameObject.components.Remove(c);
                 c.destroyed = true;
                 DropInvokes(c);
+                OnDestroy(c);
                 return;
             }
             if (go.destroyed) return;
             foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
             go.destroyed = true;
             go.transform.SetParentRaw(null);
-            foreach (Component c in go.components) DropInvokes(c);
+            foreach (Component c in go.components.ToList())
+            {
+                DropInvokes(c);
+                OnDestroy(c);
+            }
+        }
+
+        static void OnDestroy(Component c)
+        {
+            if (c is MonoBehaviour b && b.awoken) CallNamed(b, "OnDestroy");
         }
 
         static void DropInvokes(Component c)
