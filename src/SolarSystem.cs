@@ -374,7 +374,7 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
         {
             foreach (Swarm swarm in GetComponentsInChildren<Swarm>().Where(go => go != null))
             {
-                swarm.GetComponentInChildren<Quantum>().ResetSelector(debug: 4);
+                swarm.GetComponentInChildren<Quantum>()?.ResetSelector(debug: 4);
             }
 
         } catch (Exception) { }
@@ -664,8 +664,8 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
     private bool CheckNewAttack(SunCore sunCore)
     {
         if (!IsAIOwner) return false;
-        int weakestSun = 9999;
-        int strongestSun = 0;
+        float weakestSun = 9999;
+        float strongestSun = 0;
 
         // Cambiar de ataque débil a fuerte o viceversa en cada ataque de swarm que lance
         flagLastWeakOrStrong = !flagLastWeakOrStrong;
@@ -720,16 +720,15 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
 
                             // Escogemos el sol más débil disponible
                             SunCore currentSunCore = sun.GetComponentInChildren<SunCore>();
-                            // Player suns are scaled down by the level factor when compared, yet
-                            // weakestSun stores the unscaled count, so later comparisons mix
-                            // scaled and raw values.
+                            // Player suns are scaled down by the level factor, and weakestSun keeps
+                            // the scaled count, so every comparison uses scaled values.
                             if ((currentSunCore.GetTotalQuantumsInCore() / customPlayerFactor) < weakestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
                             {
                                 // Actualizamos la potentialMenhirSunTargeted con el sol candidato
                                 potentialMenhirSunTargeted = sun;
 
                                 // Actualizamos el total de cuántums de este sol candidato para futuras iteraciones
-                                weakestSun = sun.GetComponentInChildren<SunCore>().GetTotalQuantumsInCore();
+                                weakestSun = currentSunCore.GetTotalQuantumsInCore() / customPlayerFactor;
                             }
                         }
                     } else
@@ -746,14 +745,14 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
                             // Escogemos el sol más fuerte disponible
                             SunCore currentSunCore = sun.GetComponentInChildren<SunCore>();
                             // Player suns count as stronger by the level factor here; strongestSun
-                            // again keeps the raw count.
+                            // keeps the scaled count too.
                             if ((currentSunCore.GetTotalQuantumsInCore() * customPlayerFactor) > strongestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
                             {
                                     // Actualizamos la potentialMenhirSunTargeted con el sol candidato
                                     potentialMenhirSunTargeted = sun;
 
                                     // Actualizamos el total de cuántums de este sol candidato para futuras iteraciones
-                                    strongestSun = sun.GetComponentInChildren<SunCore>().GetTotalQuantumsInCore();
+                                    strongestSun = currentSunCore.GetTotalQuantumsInCore() * customPlayerFactor;
                             }
                         }
                     }
