@@ -394,6 +394,7 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
                 {
                     // Obtenemos un nuevo cuántum del sol
                     GameObject newQuantum = sunMenhir.GetComponentInChildren<SunCore>().GenerateNewQuantum();
+                    if (newQuantum == null) return null;
 
                     // Lo desplazamos levemente para que no estén encima del sol
                     newQuantum.transform.localPosition = newQuantum.transform.localPosition + (Vector3)UnityEngine.Random.insideUnitCircle * Common.SUN_SHIELD_INNER_RADIUS * 0.5f;
@@ -404,8 +405,8 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
             }
         }
 
-        // Null is returned when every sun is destroyed, so GetListOfNewQuantum can then hold null
-        // entries.
+        // Null is returned when every sun is destroyed or the pool gives none, so
+        // GetListOfNewQuantum can then hold null entries.
         return null;
     }
 
