@@ -72,13 +72,12 @@ public class GPGManager : RealTimeMultiplayerListener
         }
     }
     /// <summary>
-    /// The success flag is not forwarded, so subscribers are notified the same way whether the room
-    /// connected or failed.
+    /// Subscribers are notified only when the room connected; a failed room setup is not forwarded.
     /// </summary>
     void RealTimeMultiplayerListener.OnRoomConnected(bool success)
     {
         Debug.Log("SUNW GPGManager.OnRoomConnected");
-        if (OnRoomConnected != null)
+        if (success && OnRoomConnected != null)
         {
             OnRoomConnected();
         }

@@ -324,6 +324,15 @@ namespace Tests
                 }
         }
 
+        [Fact]
+        public void AFailedRoomSetupLoadsNoGame()
+        {
+            Launch();
+            ((GooglePlayGames.BasicApi.Multiplayer.RealTimeMultiplayerListener)GPGManager.Instance).OnRoomConnected(false);
+            Host.Frame();
+            Assert.Equal("Intro", Application.loadedLevelName);
+        }
+
         // ---- job 19: links ----
 
         [Fact]
