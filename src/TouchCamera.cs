@@ -21,9 +21,9 @@ public class TouchCamera : MonoBehaviour
 
     void Update()
     {
-        // Resetting on release makes the next two-finger touch start a fresh gesture instead of
-        // jumping from stale positions.
-        if (Input.touchCount == 0)
+        // Resetting whenever two fingers are not down makes the next two-finger touch start a
+        // fresh gesture instead of jumping from stale positions.
+        if (Input.touchCount != 2)
         {
             oldTouchPositions[0] = null;
             oldTouchPositions[1] = null;
@@ -31,8 +31,9 @@ public class TouchCamera : MonoBehaviour
         else if (Input.touchCount == 2)
         {
         	// Camera gestures are suppressed while a game object is selected, leaving two fingers
-        	// to the selection.
+        	// to the selection; the gesture starts afresh when the selection ends.
         	if ((universe != null) && universe.GetComponent <Universe> ().GetIsSomethingSelected()){
+				oldTouchPositions[1] = null;
 				return;
 			}
 			

@@ -410,6 +410,25 @@ namespace Tests
             Assert.Equal(3.5f, Camera.main.orthographicSize, 3);
         }
 
+        [Fact]
+        public void ACameraGestureStartsAfreshWhenAFingerIsPutBackOrASelectionEnds()
+        {
+            StartLevel(C.ARIES);
+            Program.Execute("touch 540 360 740 360");
+            Host.SetTouches(new Vector2(540, 360));
+            Host.Frame();
+            Program.Execute("touch 540 360 940 360");
+            Assert.Equal(7f, Camera.main.orthographicSize, 3);
+
+            Tap(-3, -4);
+            Program.Execute("touch 440 360 840 360");
+            Tap(-3, -4);
+            Assert.False(Object.FindObjectOfType<Universe>().GetIsSomethingSelected());
+            Program.Execute("touch 440 360 840 360");
+            Assert.Equal(7f, Camera.main.orthographicSize, 3);
+            Near(Vector3.zero, (Vector2)Camera.main.transform.position);
+        }
+
         /// <summary>Two fingers down at screen points (540, 360) and (740, 360), moved to the given ones, lifted.</summary>
         static void Gesture(string to)
         {
