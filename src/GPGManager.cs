@@ -20,7 +20,7 @@ public class GPGManager : RealTimeMultiplayerListener
 
     /// <summary>
     /// Keeps the default waiting room from opening more than once while room setup progress keeps
-    /// arriving.
+    /// arriving; each quick game clears it.
     /// </summary>
     bool showingWaitingRoom = false;
     /// <summary>
@@ -286,8 +286,9 @@ public class GPGManager : RealTimeMultiplayerListener
     {
         Debug.Log("SUNW GPGManager.QuickGame");
         this.showDefaultWaitingUI = showDefaultWaitingUI;
-        // Stores the waiting-UI choice before creating the room, because setup progress callbacks
-        // read it.
+        showingWaitingRoom = false;
+        // Stores the waiting-UI choice and clears the shown flag before creating the room, because
+        // setup progress callbacks read them.
         PlayGamesPlatform.Instance.RealTime.CreateQuickGame( (uint)numberOfOpponents, (uint)numberOfOpponents, (uint)gameType, this);
     }
 

@@ -318,6 +318,7 @@ namespace Tests
                     Press("ShowMultiPlayer", "ShowMultiPlayerGame", kind);
                     Program.Press("IntroManager", "MultiPlayerGame" + players);
                     Assert.Equal(kind == "SetMultiplayerRandom" ? "shown" : "hidden", Panel("PanelMultiPlayerGameHourGlass"));
+                    Assert.Equal(kind == "SetMultiplayerRandom", Host.Log.Contains("Play Games waiting room"));
                     Host.Frame();
                     Assert.Equal("Game", Application.loadedLevelName);
                     Assert.False(Common.gameToStartSinglePlayer);
