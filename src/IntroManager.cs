@@ -83,14 +83,19 @@ public class IntroManager : MonoBehaviour {
 	/// Seconds since the last sign-in check, used to poll about once a second.
 	/// </summary>
 	float timerCheckGPG = 0;
+	/// <summary>
+	/// Whether the UI may still show the player signed in. Cleared while a sign-in runs, whose
+	/// callback sets it from the result.
+	/// </summary>
+	bool shownSignedIn = true;
 	// Update is called once per frame
 	void Update () {
 		timerCheckGPG += Time.deltaTime;
 		if (timerCheckGPG >= 1 && !Common.IsDemoVersion ()) {
 			timerCheckGPG = 0;
-			// Any loss of authentication is pushed to the UI frames as a failed activation and
-			// clears the stored signed-in flag. This repeats every second while signed out.
-			if (!GPGManager.Instance.GetIsAutentichated ()) {
+			// A loss of authentication is pushed to the UI frames as a failed activation and
+			// clears the stored signed-in flag, once, and not while a sign-in runs.
+			if (shownSignedIn && !GPGManager.Instance.GetIsAutentichated ()) {
 				OnActivationCompletedCallback (false);
 				PlayerPrefsManager.SetIsGPGSigned (false);
 			}
@@ -144,13 +149,12 @@ public class IntroManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// A true result is stored as signed in. A false result only updates the UI, so the stored flag
-	/// is cleared by the callers instead.
+	/// The result is stored as the signed-in flag, so a failed sign-in clears it as well; the poll
+	/// in Update does not report it again.
 	/// </summary>
 	private void OnActivationCompletedCallback(bool result){
-		if (result){
-			PlayerPrefsManager.SetIsGPGSigned (result);
-		}
+		shownSignedIn = result;
+		PlayerPrefsManager.SetIsGPGSigned (result);
 		if (GA != null) {
 			GA.GetComponent<GoogleAnalyticsScript>().LogEvent(Common.GACategory.GPG.ToString (), Common.GAAction.LOGIN.ToString (), result.ToString (), 1);
 		}
@@ -517,6 +521,7 @@ public class IntroManager : MonoBehaviour {
 	}
 
 	public void StartGPGAuthentication(){
+		shownSignedIn = false;
 		FrameGPGNotLogged.GetComponent<UIGPGNotLoggedFrame>().StartAuthentication();
 		GPGManager.Instance.ActivateGPG();
 	}

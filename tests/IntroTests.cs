@@ -267,6 +267,8 @@ namespace Tests
             Assert.False(PlayGamesState.SignedIn);
             Assert.Equal("hidden", Panel("FrameGPGLogged"));
             Assert.Equal("shown", Panel("FrameGPGNotLogged"));
+            Program.Execute("wait 3");
+            Assert.Single(Host.Log, l => l.StartsWith("GA event GPG LOGIN False"));
 
             Launch();
             Assert.False(PlayGamesState.SignedIn);
