@@ -75,7 +75,7 @@ public class IntroManager : MonoBehaviour {
 				PanelSocial.gameObject.SetActive(true);
 			}
 		}
-		AudioListener.volume = 1f;
+		AudioListener.volume = PlayerPrefsManager.GetMute() ? 0f : 1f;
 	}
 
 

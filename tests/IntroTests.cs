@@ -402,6 +402,7 @@ namespace Tests
                     Program.Execute("press PlayerPrefsManager DeletePlayerPrefs");
                 Launch();
                 Assert.Equal(erased, PlayGamesState.SignedIn);
+                Assert.Equal(erased ? 1f : 0f, AudioListener.volume);
                 Press("ShowSetup");
                 Program.Execute("wait 0.2");
                 Assert.Equal(erased ? 1f : 0f, AudioListener.volume);
