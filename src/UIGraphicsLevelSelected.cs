@@ -6,9 +6,9 @@ using UnityEngine.UI;
 /// </summary>
 public class UIGraphicsLevelSelected : MonoBehaviour {
 	/// <summary>
-	/// Static counter shared by all instances, so several labels split the refresh cadence.
+	/// Counts this label's Updates, so each label keeps its own refresh cadence.
 	/// </summary>
-	private static int UpdateCounter = 0;
+	private int UpdateCounter = 0;
 	
 	public UIGraphicsLevelSelected (){}
 	
