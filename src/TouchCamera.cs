@@ -74,8 +74,8 @@ public class TouchCamera : MonoBehaviour
 					Common.universeRotation = transform.localRotation;                
 
 				// Fingers moving apart (new distance larger) shrinks the size and zooms in; e.g.
-				// 200 to 400 px halves it. MIN_ZOOM and MAX_ZOOM are not applied here.
-				GetComponent<Camera>().orthographicSize *= oldTouchDistance / newTouchDistance;			
+				// 200 to 400 px halves it, within MIN_ZOOM and MAX_ZOOM.
+				GetComponent<Camera>().orthographicSize = Mathf.Clamp(GetComponent<Camera>().orthographicSize * oldTouchDistance / newTouchDistance, MIN_ZOOM, MAX_ZOOM);			
 								
                 // Uses the updated size so the new midpoint maps through the new zoom.
                 transform.position -= transform.TransformDirection((Vector3)((newTouchPositions[0] + newTouchPositions[1] - screen) * GetComponent<Camera>().orthographicSize / screen.y));              
