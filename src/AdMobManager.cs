@@ -62,10 +62,11 @@ public static class AdMobManager {
 	static void HandleOnAdLoaded (object sender, EventArgs e){
 		
 		try {
-			// Throws when no listener has subscribed; the catch swallows that.
-			AdLoaded(null, null);	
+			// A listener's exception is logged, not passed back to the ads plugin.
+			if (AdLoaded != null)
+				AdLoaded(null, null);	
 		}catch (Exception ex) {
-			
+			UnityEngine.Debug.Log("SUNW AdMobManager.AdLoaded exception " + ex.Message);
 		}
 
 	}
