@@ -2,8 +2,8 @@ using System;
 using GoogleMobileAds.Api;
 
 /// <summary>
-/// Static state, so there is at most one banner and one interstitial; each request replaces the
-/// previous one.
+/// Static state, so there is at most one banner and one interstitial; each request destroys and
+/// replaces the previous one.
 /// </summary>
 public static class AdMobManager {
 	static BannerView bannerView;
@@ -75,6 +75,11 @@ public static class AdMobManager {
 	public static void RequestInterstitial(){
 		
 		string id = "ca-app-pub-0000000000000000/1111111111";
+		
+		// Destroy the old interstitial before replacing it, so its ad is released.
+		if(interstitial != null){
+			interstitial.Destroy();
+		}
 		
 		interstitial = new InterstitialAd (id);
 		AdRequest request = new AdRequest.Builder ().Build ();

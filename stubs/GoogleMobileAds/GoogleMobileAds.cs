@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads plugin (GoogleMobileAds.Api): nothing is fetched or drawn; a
 // banner answers OnAdLoaded on the next frame, shows/hides/destroys are printed and recorded in
-// AdState, an interstitial is ready as soon as it is loaded and can be shown once.
+// AdState, an interstitial is ready as soon as it is loaded and can be shown once, until destroyed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -105,6 +105,8 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => loaded = true;
 
         public bool IsLoaded() => loaded;
+
+        public void Destroy() => loaded = false;
 
         public void Show()
         {
