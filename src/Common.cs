@@ -198,7 +198,7 @@ public static class Common
     // Quantum counts. These are ints: callers compare them with list counts and pass them as
     // counts; where a ratio is wanted the other operand is a float (coreEnergy, 60.0f, (float)5).
     public const int MINIMUM_QUANTUM_FOR_SUN_INT = 20;
-    public const int MINUMUM_QUANTUM_FOR_ATTACKABLE_SUN = 10;
+    public const int MINIMUM_QUANTUM_FOR_ATTACKABLE_SUN = 10;
     public const int MAXIMUM_QUANTUMS_PER_SUN = 50;
     public const float MAXIMUM_QUANTUM_PER_SWARM = 50f;
     public const int MAXIMUM_NUMBER_OF_SUN_PER_SOLAR_SYSTEM = 5;

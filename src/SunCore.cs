@@ -53,14 +53,14 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
     private bool sunBoomAnimate = false;
     private bool sunBoomAnimateDone = false;
     private float sunBoomTimer = 0f;
-    private Vector3 v;
+    private Vector3 rotationOffset;
     private bool blackHoleIsActive = false;
     private bool disposed = false;
 
     public delegate void OnSunBoomHandler(SunCore sunCore, Vector2 position);
     public event OnSunBoomHandler OnSunBoom;
 
-    public delegate void OnSunDestroyedHandler(GameObject sunCore);
+    public delegate void OnSunDestroyedHandler(GameObject sun);
     public event OnSunDestroyedHandler OnSunDestroyed;
 
     #region IMouseHandler implementation
@@ -117,7 +117,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
         {
             if (IsBlackHole) return false;
 
-            return (coreEnergy >= Common.MINUMUM_QUANTUM_FOR_ATTACKABLE_SUN) || isAttackable;
+            return (coreEnergy >= Common.MINIMUM_QUANTUM_FOR_ATTACKABLE_SUN) || isAttackable;
         }
     }
 
@@ -166,7 +166,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
 			
             SunSprite.GetComponentInChildren<SpriteRenderer>().color = new Color(coreColor, coreColor, coreColor, coreColor);
             
-			if (coreEnergy >= Common.MINUMUM_QUANTUM_FOR_ATTACKABLE_SUN)
+			if (coreEnergy >= Common.MINIMUM_QUANTUM_FOR_ATTACKABLE_SUN)
             {
                 isAttackable = true;
             }
@@ -244,9 +244,9 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
             textMesh = Info.GetComponent<TextMesh>();
         }
 
-        // v is the offset from blackHoleCenterOfRotation. The orbiting-sun branch in Update also
+        // The offset from blackHoleCenterOfRotation. The orbiting-sun branch in Update also
         // rotates this same vector, but adds it to SunCenterOfRotation instead.
-        v = transform.position - blackHoleCenterOfRotation;
+        rotationOffset = transform.position - blackHoleCenterOfRotation;
         SunRotatingSpeedDegreesPerSecond = UnityEngine.Random.Range(3.0f, 5.0f);
         // Random.Range with ints excludes the upper bound, so this returns -1 or 0, which gives
         // each direction an even chance.
@@ -257,7 +257,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
         
 		// Dividing by the radius keeps the linear speed similar for every orbit size. For example,
 		// 4°/s at radius 2 becomes 2°/s.
-		SunRotatingSpeedDegreesPerSecond = SunRotatingSpeedDegreesPerSecond / v.magnitude;
+		SunRotatingSpeedDegreesPerSecond = SunRotatingSpeedDegreesPerSecond / rotationOffset.magnitude;
     }
 
     void Update()
@@ -301,14 +301,14 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
 
         if (IsBlackHole && IsRotatingBlackHole && blackHoleIsActive)
         {
-            v = Quaternion.AngleAxis(BlackHoleRotatingSpeedDegreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-            this.transform.position = blackHoleCenterOfRotation + v;
+            rotationOffset = Quaternion.AngleAxis(BlackHoleRotatingSpeedDegreesPerSecond * Time.deltaTime, Vector3.forward) * rotationOffset;
+            this.transform.position = blackHoleCenterOfRotation + rotationOffset;
         }
 
         if (IsRotatingSunRotating)
         {
-            v = Quaternion.AngleAxis(SunRotatingSpeedDegreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-            sun.transform.position = SunCenterOfRotation + v;
+            rotationOffset = Quaternion.AngleAxis(SunRotatingSpeedDegreesPerSecond * Time.deltaTime, Vector3.forward) * rotationOffset;
+            sun.transform.position = SunCenterOfRotation + rotationOffset;
         }
     }
 
@@ -339,7 +339,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
     {
         // Counts core quantums only: shield quantums and quantums already dying are excluded, so a
         // quantum in the middle of collapsing is not counted twice.
-        return GetComponentsInChildren<Quantum>().Where(go => !go.IsInitialShield && go.quantumStatus != Quantum.MovementType.DYING).Count();
+        return GetComponentsInChildren<Quantum>().Where(quantum => !quantum.IsInitialShield && quantum.quantumStatus != Quantum.MovementType.DYING).Count();
     }
 
     public List<GameObject> GetCoreQuantumList()
@@ -354,7 +354,7 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
 
     public IEnumerable<Quantum> GetQuantumsInCore()
     {
-        return GetComponentsInChildren<Quantum>().Where(go => !go.IsInitialShield);
+        return GetComponentsInChildren<Quantum>().Where(quantum => !quantum.IsInitialShield);
     }
 
     void ShowCorona(bool value)
@@ -540,9 +540,9 @@ public class SunCore : MonoBehaviour, IDisposable, IMouseHandler, IDisposedPrope
     /// Damage is absorbed in order: shield first, then core quantums, then core energy one point at
     /// a time. Returns the number of core quantums left.
     /// </summary>
-    public int SufferQuantumAttack(SolarSystem solarSystem)
+    public int SufferQuantumAttack(SolarSystem attackerSolarSystem)
     {
-        lastSolarSystemAttacker = solarSystem;
+        lastSolarSystemAttacker = attackerSolarSystem;
 
         if (initialQuantumsShield.Count > 0)
         {
