@@ -260,7 +260,7 @@ public class EinsteinRosen : MonoBehaviour {
     /// <summary>
     /// Rotating mode; Update then only swings the pair and never resizes or moves them.
     /// </summary>
-    public void Init(Universe unverse, Vector2 centerOfRotation, Vector2 InPosition, Vector2 OutPosition, float speed, float duration)
+    public void Init(Universe universe, Vector2 centerOfRotation, Vector2 InPosition, Vector2 OutPosition, float speed, float duration)
     {
         this.Rotating = true;
         this.CenterOfRotation = centerOfRotation;

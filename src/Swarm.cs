@@ -19,7 +19,7 @@ public class Swarm : MonoBehaviour, IDisposable, IDisposedProperty, IEventHandle
     private SolarSystem solarSystem;
 
     public GameObject destinationSun;
-    private bool destroyAreadyRequested;
+    private bool destroyAlreadyRequested;
     private bool isSelected = false;
 
     private Vector2 currentPosition { get; set; }
@@ -54,13 +54,13 @@ public class Swarm : MonoBehaviour, IDisposable, IDisposedProperty, IEventHandle
                     break;
                 }
             }
-        } else if (!destroyAreadyRequested)
+        } else if (!destroyAlreadyRequested)
         {
             ResetSelector();
             DestroySwarm();
             // Set after the teardown call so later frames skip it; RemoveQuantumFromList can also
             // reach DestroySwarm without setting this flag.
-            destroyAreadyRequested = true;
+            destroyAlreadyRequested = true;
         }
     }
 
@@ -71,11 +71,11 @@ public class Swarm : MonoBehaviour, IDisposable, IDisposedProperty, IEventHandle
         foreach (var go in quantumsSwarm.Where(go => go != null)) {
             // Each unit gets its own random offset inside a circle a quarter of the sun atmosphere
             // radius, so the group spreads around the target instead of stacking on one point.
-            var n = UnityEngine.Random.insideUnitCircle * SUN_ATMOSPHERE_RADIUS_WORLD_COORDINATES / 4;
+            var offset = UnityEngine.Random.insideUnitCircle * SUN_ATMOSPHERE_RADIUS_WORLD_COORDINATES / 4;
             // Overwritten on every pass, so Destination ends up as the last unit's offset point,
             // not the centre passed in.
-            Destination = destination + n;
-            go.GetComponent<Quantum>().SwarmTo(destination + n, destination, typeOfSwarm, destinationSun, n);
+            Destination = destination + offset;
+            go.GetComponent<Quantum>().SwarmTo(destination + offset, destination, typeOfSwarm, destinationSun, offset);
         }
     }
 
@@ -212,15 +212,15 @@ public class Swarm : MonoBehaviour, IDisposable, IDisposedProperty, IEventHandle
 
         foreach (GameObject go in quantumsSwarm.Where(go => go != null))
         {
-            Quantum quan = go.GetComponent<Quantum>();
-            quan.swarm = this;
+            Quantum quantum = go.GetComponent<Quantum>();
+            quantum.swarm = this;
             go.transform.parent = transform;
             go.transform.localScale = QUANTUM_SIZE;
-            quan.typeOfSwarm = type;
+            quantum.typeOfSwarm = type;
             // Units that die or change owner are removed from the list, and losing the last one
             // destroys the group.
-            quan.OnQuantumDestroy += RemoveQuantumFromList;
-            quan.OnQuantumChangedOwner += RemoveQuantumFromList;
+            quantum.OnQuantumDestroy += RemoveQuantumFromList;
+            quantum.OnQuantumChangedOwner += RemoveQuantumFromList;
         }
         typeOfSwarm = type;
         backRequested = false;
