@@ -238,7 +238,7 @@ public static class Common
 
     public static GameObject CreateGameObject(GameObjectType type, Universe universe)
     {
-        return (GameObject)UnityEngine.Object.Instantiate(GetTemplate(type, universe));
+        return UnityEngine.Object.Instantiate(GetTemplate(type, universe));
     }
 
     public static GameObject CreateGameObject(GameObjectType type, Universe universe, Vector3 position)

@@ -31,7 +31,6 @@ public class Level : MonoBehaviour {
     void Start () {
         if(Lock != null && Lock.GetComponent<Animator>()!=null)
             Lock.GetComponent<Animator>().speed = 0.5f + Random.value;
-        string myName = gameObject.name;
         UpdateLock();
     }
 	

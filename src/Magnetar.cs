@@ -128,7 +128,7 @@ public class Magnetar : MonoBehaviour {
         Universe.DestroyQuantumsDueToMagnetar(transform.position);
         Boom.GetComponentInChildren<ParticleSystem>().Play();
         // The next pulsing starts after a whole number of seconds from 15 to 59.
-        delayPulseDuration = (int)Random.Range(15, 60);
+        delayPulseDuration = Random.Range(15, 60);
         Invoke("SetPulseOn", delayPulseDuration);
     }
 }
