@@ -128,7 +128,7 @@ public class Universe : MonoBehaviour, IMouseHandler
     {
         // Keeps the screen awake during real-time play, where long stretches can pass without a
         // touch.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Application.targetFrameRate = 50;
         // Resets the time scale in case a previous scene left it paused, because Update and the
         // Invoke timers depend on it.
@@ -1812,13 +1812,13 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// Wormhole created from horizontal and vertical ranges. It is parented here so that
     /// GetEinsteinRosens and CheckEinsteinRosen can find it.
     /// </summary>
-    public void AddEinsteinRosen(float horizontaleRange, float verticalRange)
+    public void AddEinsteinRosen(float horizontalRange, float verticalRange)
     {
         GameObject newGO = Common.CreateGameObject(Common.GameObjectType.EINSTEINROSEN, this);
         newGO.transform.parent = gameObject.transform;
         newGO.transform.rotation = Quaternion.identity;
         newGO.transform.position = Vector3.zero;
-        newGO.GetComponent<EinsteinRosen>().Init(this, horizontaleRange, verticalRange);
+        newGO.GetComponent<EinsteinRosen>().Init(this, horizontalRange, verticalRange);
     }
 
     /// <summary>
@@ -1847,17 +1847,17 @@ public class Universe : MonoBehaviour, IMouseHandler
     }
 
     /// <summary>
-    /// Creates a solar system and records it in SolarSystems before any initialisation. When foo is
-    /// true, Init is skipped and no sun-destroyed or sun-boom handlers are attached, so this
+    /// Creates a solar system and records it in SolarSystems before any initialisation. When skipInit
+    /// is true, Init is skipped and no sun-destroyed or sun-boom handlers are attached, so this
     /// controller plays no effects for that system.
     /// </summary>
-    public GameObject AddSolarSystem(int model, Vector2 homeSunPosition, bool isPlayerOwner, bool isAIOwner, bool foo, bool forTutorial = false, bool rotatingSun = false)
+    public GameObject AddSolarSystem(int model, Vector2 homeSunPosition, bool isPlayerOwner, bool isAIOwner, bool skipInit, bool forTutorial = false, bool rotatingSun = false)
     {
         GameObject newGO = Common.CreateGameObject(Common.GameObjectType.SOLARSYSTEM, this);
         // Added before Init so the system is already in the list if Init needs to look it up.
         SolarSystems.Add(newGO);
-        newGO.transform.parent = gameObject.gameObject.transform;
-        if (!foo)
+        newGO.transform.parent = gameObject.transform;
+        if (!skipInit)
         {
             newGO.GetComponent<SolarSystem>().Init(this, model, homeSunPosition, isPlayerOwner, isAIOwner, forTutorial, rotatingSun);
             // These subscriptions drive the destroy and boom effects and the black-hole creation
@@ -1903,12 +1903,12 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public int GetNumberOfActiveSuns()
     {
-        int num = 0;
+        int sunCount = 0;
         foreach (GameObject go in SolarSystems.Where(go => go != null))
         {
-            num += go.GetComponent<SolarSystem>().GetNumberOfSuns();
+            sunCount += go.GetComponent<SolarSystem>().GetNumberOfSuns();
         }
-        return num;
+        return sunCount;
     }
 
     /// <summary>
@@ -1916,13 +1916,13 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public int GetTotalSun()
     {
-        int num = 0;
+        int sunCount = 0;
         foreach (GameObject go in SolarSystems.Where(go => go != null))
         {
-            num += go.GetComponent<SolarSystem>().GetNumberOfSuns();
+            sunCount += go.GetComponent<SolarSystem>().GetNumberOfSuns();
         }
 
-        return num;
+        return sunCount;
     }
 
     /// <summary>
@@ -1966,8 +1966,6 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public void CreateSwarmForSunAttack(SunCore origin, GameObject enemySun)
     {
-        // This count is read but not used.
-        var numberOfQuantumInCore = origin.GetTotalQuantumsInCore();
         GameObject go_swarm = origin.GetSolarSystem().SwarmPool.Spawn();
         go_swarm.GetComponent<Swarm>().Init(origin.GetCoreQuantumList(), Common.TypeOfSwarm.ATTACK, this, origin.GetSolarSystem(), origin.IsPlayerOwner);        
         go_swarm.GetComponent<Swarm>().SwarmTo(enemySun);
@@ -2106,10 +2104,10 @@ public class Universe : MonoBehaviour, IMouseHandler
     public GameObject GetSunSelected()
     {
         foreach (GameObject go in SolarSystems.Where(go => go != null && go.GetComponent<SolarSystem>().IsPlayerOwner))
-            foreach (GameObject go2 in go.GetComponent<SolarSystem>().ListOfSuns.Where(go => go != null))
+            foreach (GameObject sun in go.GetComponent<SolarSystem>().ListOfSuns.Where(go => go != null))
             {
-                if (go2.GetComponentInChildren<SunCore>().IsSelectorActive())
-                    return go2;
+                if (sun.GetComponentInChildren<SunCore>().IsSelectorActive())
+                    return sun;
             }
 
         return null;
@@ -2157,9 +2155,9 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// <summary>
     /// Clears every swarm selector except the given one. Passing null clears them all.
     /// </summary>
-    public void ResetSwarmSelectors(Swarm exludedSwarm)
+    public void ResetSwarmSelectors(Swarm excludedSwarm)
     {
-        foreach (Swarm go in GetComponentsInChildren<Swarm>().Where(go => go != null && go != exludedSwarm))
+        foreach (Swarm go in GetComponentsInChildren<Swarm>().Where(go => go != null && go != excludedSwarm))
         {
             go.ResetSelector();
         }
@@ -2184,7 +2182,7 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public GameObject GetCoreEnergyLowestSun(SolarSystem solarSystem)
     {
-        GameObject solar = null;
+        GameObject lowestSun = null;
         float lowestEnergy = 999;
 
         foreach (GameObject go in solarSystem.ListOfSuns.Where(go => go != null))
@@ -2194,11 +2192,11 @@ public class Universe : MonoBehaviour, IMouseHandler
                 if (energy < Common.MINIMUM_QUANTUM_FOR_SUN_INT && energy < lowestEnergy)
                 {
                     lowestEnergy = energy;
-                    solar = go;
+                    lowestSun = go;
                 }
             }
 
-        return solar;
+        return lowestSun;
     }
     /// <summary>
     /// The sun with the most quanta in its core. The strict comparison from 0 means a system whose
@@ -2206,7 +2204,7 @@ public class Universe : MonoBehaviour, IMouseHandler
     /// </summary>
     public GameObject GetHighestSun(SolarSystem solarSystem)
     {
-        GameObject solar = null;
+        GameObject highestSun = null;
         var energy = 0.0f;
 
         foreach (GameObject go in solarSystem.ListOfSuns.Where(go => go != null))
@@ -2216,11 +2214,11 @@ public class Universe : MonoBehaviour, IMouseHandler
                 if (val > energy)
                 {
                     energy = val;
-                    solar = go;
+                    highestSun = go;
                 }
             }
 
-        return solar;
+        return highestSun;
     }
 
     /// <summary>
@@ -2404,11 +2402,11 @@ public class Universe : MonoBehaviour, IMouseHandler
         if (isTutorial)
             return false;
 
-        // OpponentHasSuns starts true and becomes false only when a player-owned system with
+        // PlayerHasNoSuns starts true and becomes false only when a player-owned system with
         // attackable suns is seen. The result is a loss exactly when no player system has any
         // attackable suns.
         bool PlayerHasSuns = false;
-        bool OpponentHasSuns = true;
+        bool PlayerHasNoSuns = true;
 
         // Only systems with attackable suns are visited. PlayerHasSuns follows the last system
         // visited, so the player wins only when the last system in list order with attackable suns
@@ -2416,7 +2414,7 @@ public class Universe : MonoBehaviour, IMouseHandler
         foreach (GameObject go in SolarSystems.Where(go => go != null && go.GetComponent<SolarSystem>().GetNumberOfAttackableSuns() > 0))
             if (go.GetComponent<SolarSystem>().IsPlayerOwner)
             {
-                OpponentHasSuns = false;
+                PlayerHasNoSuns = false;
                 PlayerHasSuns = true;
             }
             else
@@ -2432,9 +2430,9 @@ public class Universe : MonoBehaviour, IMouseHandler
 				// Negative constellation values also store their magnitude separately. Example: -3
 				// stores 3.
 				if (Common.constellationToStart < 0) {
-					int tmp = -(int)Common.constellationToStart;
-					Debug.Log("SUNW SetLastLevelPassedChristmas " + tmp);
-					PlayerPrefsManager.SetLastLevelPassedChristmas(tmp);
+					int christmasLevel = -(int)Common.constellationToStart;
+					Debug.Log("SUNW SetLastLevelPassedChristmas " + christmasLevel);
+					PlayerPrefsManager.SetLastLevelPassedChristmas(christmasLevel);
 				}
 
             }
@@ -2449,7 +2447,7 @@ public class Universe : MonoBehaviour, IMouseHandler
             Common.GAAction.ENDWIN.ToString(), Common.constellationToStart.ToString(), Common.GameTime);
             return true;
         }
-        else if (OpponentHasSuns)
+        else if (PlayerHasNoSuns)
         {
             if (!Common.IsDemoVersion())
                 GPGManager.Instance.GPGForLoser(Common.constellationToStart, Common.GameTime);
@@ -2499,9 +2497,9 @@ public class Universe : MonoBehaviour, IMouseHandler
         if (NumberOfBlackHoles == 0)
             return;
 
-        List<SunCore> sunCores = GetBlackHoles();
-        if (sunCores != null && sunCores.Count > 0)
-            foreach (SunCore blackHole in sunCores.Where(bh => bh.GetComponent<SunCore>().BlackHoleIsActive))
+        List<SunCore> blackHoles = GetBlackHoles();
+        if (blackHoles != null && blackHoles.Count > 0)
+            foreach (SunCore blackHole in blackHoles.Where(bh => bh.GetComponent<SunCore>().BlackHoleIsActive))
             {
                 foreach (Quantum go in GetComponentsInChildren<Quantum>()
                 .Where(go => go != null && go.isActiveAndEnabled))
