@@ -322,8 +322,7 @@ public class GPGManager : RealTimeMultiplayerListener
             {
                 // The service value is a long and is narrowed to int. Values beyond int range
                 // would wrap.
-                int val_int = (int)data.PlayerScore.value;
-                PlayerPrefsManager.SetLastLevelPassed(val_int);
+                PlayerPrefsManager.SetLastLevelPassed((int)data.PlayerScore.value);
             }
         });
     }

@@ -504,10 +504,10 @@ public class IntroManager : MonoBehaviour {
 
 
 	public void ShowSetup() {
-		bool isGPGAnthenticated = GPGManager.Instance.GetIsAutentichated ();
+		bool isGPGAuthenticated = GPGManager.Instance.GetIsAutentichated ();
 		ShowPanelFlip (PanelSetup, PanelMenu);
-		FrameGPGLogged.SetActive(isGPGAnthenticated);
-		FrameGPGNotLogged.SetActive(!isGPGAnthenticated);
+		FrameGPGLogged.SetActive(isGPGAuthenticated);
+		FrameGPGNotLogged.SetActive(!isGPGAuthenticated);
 	}
 
 	public void HideSetup() {

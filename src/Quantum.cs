@@ -215,7 +215,7 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
 
     void UpdateOrbiting()
     {
-        Vector3 orginalPosition = cacheTransform.position;
+        Vector3 originalPosition = cacheTransform.position;
         // The step is taken in world space, but the band tests below measure localPosition, which
         // is the distance from the parent sun's origin.
         cacheTransform.position = (Vector2)cacheTransform.position + randomDisplacementVector * UnityEngine.Time.deltaTime * speed;
@@ -237,7 +237,7 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
             if (orbitingMagnitude < Common.SUN_SHIELD_INNER_RADIUS ||
                 orbitingMagnitude > Common.SUN_SHIELD_OUTER_RADIUS)
             {
-                cacheTransform.position = orginalPosition;
+                cacheTransform.position = originalPosition;
                 randomDisplacementVector = -randomDisplacementVector;
             }
 
@@ -327,9 +327,9 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
     public void AttackSun(GameObject sun)
     {
         if (sun == null) return;
-        var score = sun.GetComponentInChildren<SunCore>();
+        var sunCore = sun.GetComponentInChildren<SunCore>();
 
-        int ok = score.SufferQuantumAttack(solarSystem);
+        sunCore.SufferQuantumAttack(solarSystem);
 
         DestroyQuantum(3);
 
@@ -452,7 +452,7 @@ public class Quantum : MonoBehaviour, IDisposable, IDisposedProperty, IEventHand
 
     public Vector2 GetPosition()
     {
-        return (Vector2)transform.position;
+        return transform.position;
     }
 
     public void SetDestroyTimer(float delay)
