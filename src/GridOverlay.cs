@@ -10,8 +10,8 @@ public class GridOverlay : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-        // Adds 49 lines on each side. Index 0 is skipped because the original line sits at the
-        // origin.
+        // Adds 49 copies of each line, 25 on the negative side and 24 on the positive side. Index 0
+        // is skipped because the original line sits at the origin.
         for (int i = -25; i < 25; i++)
         {
             if (i != 0)

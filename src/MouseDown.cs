@@ -32,7 +32,7 @@ public class MouseDown : MonoBehaviour {
         if (camera == null)
         {
             // Falls back to the first camera found and keeps it for later clicks.
-            camera = FindObjectOfType<Camera>() as Camera;
+            camera = FindObjectOfType<Camera>();
             if (camera == null)
                 throw new System.Exception("No camera set");
         }

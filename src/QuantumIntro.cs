@@ -26,7 +26,7 @@ public class QuantumIntro : MonoBehaviour {
         startTime = Time.time;
         magnitude = 999;
         newSpeed();
-        bounds = transform.parent.transform.parent.GetComponent<PolygonCollider2D>() as PolygonCollider2D;
+        bounds = transform.parent.transform.parent.GetComponent<PolygonCollider2D>();
 	}
 
     // Update is called once per frame
