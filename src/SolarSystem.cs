@@ -723,13 +723,14 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
                             SunCore currentSunCore = sun.GetComponentInChildren<SunCore>();
                             // Player suns are scaled down by the level factor, and weakestSun keeps
                             // the scaled count, so every comparison uses scaled values.
-                            if ((currentSunCore.GetTotalQuantumsInCore() / customPlayerFactor) < weakestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
+                            float scaledQuantums = currentSunCore.GetTotalQuantumsInCore() / customPlayerFactor;
+                            if (scaledQuantums < weakestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
                             {
                                 // Actualizamos la potentialMenhirSunTargeted con el sol candidato
                                 potentialMenhirSunTargeted = sun;
 
                                 // Actualizamos el total de cuántums de este sol candidato para futuras iteraciones
-                                weakestSun = currentSunCore.GetTotalQuantumsInCore() / customPlayerFactor;
+                                weakestSun = scaledQuantums;
                             }
                         }
                     } else
@@ -747,13 +748,14 @@ public class SolarSystem : MonoBehaviour, IDisposable, IDisposedProperty
                             SunCore currentSunCore = sun.GetComponentInChildren<SunCore>();
                             // Player suns count as stronger by the level factor here; strongestSun
                             // keeps the scaled count too.
-                            if ((currentSunCore.GetTotalQuantumsInCore() * customPlayerFactor) > strongestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
+                            float scaledQuantums = currentSunCore.GetTotalQuantumsInCore() * customPlayerFactor;
+                            if (scaledQuantums > strongestSun && !CheckIfSunIsUnderAttack(currentSunCore, 24))
                             {
                                     // Actualizamos la potentialMenhirSunTargeted con el sol candidato
                                     potentialMenhirSunTargeted = sun;
 
                                     // Actualizamos el total de cuántums de este sol candidato para futuras iteraciones
-                                    strongestSun = currentSunCore.GetTotalQuantumsInCore() * customPlayerFactor;
+                                    strongestSun = scaledQuantums;
                             }
                         }
                     }
