@@ -258,23 +258,20 @@ namespace StandIn
                 Component c = (Component)o;
                 if (c.gameObject != null) c.gameObject.components.Remove(c);
                 c.destroyed = true;
-                DropInvokes(c);
-                OnDestroy(c);
+                Ended(c);
                 return;
             }
             if (go.destroyed) return;
             foreach (Transform child in go.transform.children.ToList()) DestroyNow(child.gameObject);
             go.destroyed = true;
             go.transform.SetParentRaw(null);
-            foreach (Component c in go.components.ToList())
-            {
-                DropInvokes(c);
-                OnDestroy(c);
-            }
+            foreach (Component c in go.components.ToList()) Ended(c);
         }
 
-        static void OnDestroy(Component c)
+        /// <summary>A destroyed component's invokes are dropped, and an awoken behaviour gets OnDestroy.</summary>
+        static void Ended(Component c)
         {
+            DropInvokes(c);
             if (c is MonoBehaviour b && b.awoken) CallNamed(b, "OnDestroy");
         }
 
